@@ -14,6 +14,7 @@ namespace pelraVex
         private TiaPortal _tiaPortal;
         private Project _currentProject;
         private ExportFormat _selectedFormat = ExportFormat.SimaticSD;
+        private readonly System.Collections.Generic.List<string> _blockErrors = new System.Collections.Generic.List<string>();
         private System.ComponentModel.IContainer components;
         private TextBox txtProjectPath;
         private TextBox txtExportPath;
@@ -167,6 +168,10 @@ namespace pelraVex
                 return;
             }
 
+            // Kept off until the export ends, because the DoEvents calls below would otherwise let
+            // a second click start a nested export that closes this one's project
+            btnExport.Enabled = false;
+            _blockErrors.Clear();
             try
             {
                 // Release a project and TIA Portal instance left from an earlier export
@@ -216,6 +221,12 @@ namespace pelraVex
                             }
                         }
                     }
+                }
+
+                // Blocks that failed are reported together once every other block is written
+                if (_blockErrors.Count > 0)
+                {
+                    throw new Exception(_blockErrors.Count + " block(s) could not be exported. " + string.Join(" ", _blockErrors));
                 }
 
                 statusLabel.Text = "Export completed successfully.";
@@ -273,6 +284,10 @@ namespace pelraVex
                 MessageBox.Show("Error during export: " + ex.Message, "Error", 
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            finally
+            {
+                btnExport.Enabled = true;
+            }
         }
 
         /// <summary>
@@ -287,13 +302,13 @@ namespace pelraVex
             // Export blocks from main block group
             foreach (PlcBlock block in plcSoftware.BlockGroup.Blocks)
             {
-                ExportBlock(block, "", deviceName, exportPath);
+                ExportBlock(plcSoftware, block, "", deviceName, exportPath);
             }
 
             // Recursively export blocks from user groups
             foreach (PlcBlockUserGroup group in plcSoftware.BlockGroup.Groups)
             {
-                ExportBlocksInUserGroup(group, deviceName, exportPath);
+                ExportBlocksInUserGroup(plcSoftware, group, deviceName, exportPath);
             }
         }
 
@@ -301,27 +316,27 @@ namespace pelraVex
         /// Recurses depth-first through nested groups. Each block is named with only its own
         /// group's name, not the names of its parent groups.
         /// </summary>
-        private void ExportBlocksInUserGroup(PlcBlockUserGroup blockGroup, string deviceName, string exportPath)
+        private void ExportBlocksInUserGroup(PlcSoftware plcSoftware, PlcBlockUserGroup blockGroup, string deviceName, string exportPath)
         {
             // Export blocks in current group - include device name and group path in filename
             foreach (PlcBlock block in blockGroup.Blocks)
             {
-                ExportBlock(block, blockGroup.Name, deviceName, exportPath);
+                ExportBlock(plcSoftware, block, blockGroup.Name, deviceName, exportPath);
             }
 
             // Recursively export blocks in subgroups
             foreach (PlcBlockUserGroup subGroup in blockGroup.Groups)
             {
-                ExportBlocksInUserGroup(subGroup, deviceName, exportPath);
+                ExportBlocksInUserGroup(plcSoftware, subGroup, deviceName, exportPath);
             }
         }
 
         /// <summary>
         /// Writes one block in the selected format. Any exception is caught per block, so one
-        /// failing block doesn't stop the rest of the export. Only the status text records the
-        /// failure, and the next block overwrites it.
+        /// failing block doesn't stop the rest of the export. The failure is shown in the status text
+        /// and kept in _blockErrors, which btnExport_Click reports once all blocks are done.
         /// </summary>
-        private void ExportBlock(PlcBlock block, string groupName, string deviceName, string exportPath)
+        private void ExportBlock(PlcSoftware plcSoftware, PlcBlock block, string groupName, string deviceName, string exportPath)
         {
             try
             {
@@ -347,11 +362,18 @@ namespace pelraVex
                         break;
 
                     case ExportFormat.Native:
-                        // Only STL, SCL and DB get their own extension; every other language falls
-                        // back to ".xml".
+                        // Only STL, SCL and DB get their own extension and are written as source; every
+                        // other language falls back to an ".xml" export.
                         string extension = GetFileExtension(block.ProgrammingLanguage);
                         string nativePath = Path.Combine(exportPath, deviceName + "_" + groupPath + safeBlockName + extension);
-                        block.Export(new FileInfo(nativePath), ExportOptions.WithDefaults);
+                        if (extension == ".xml")
+                        {
+                            block.Export(new FileInfo(nativePath), ExportOptions.WithDefaults);
+                        }
+                        else
+                        {
+                            plcSoftware.ExternalSourceGroup.GenerateSource(new[] { block }, new FileInfo(nativePath));
+                        }
                         break;
                 }
 
@@ -361,6 +383,7 @@ namespace pelraVex
             catch (Exception ex)
             {
                 statusLabel.Text = "Error exporting block " + block.Name + ": " + ex.Message;
+                _blockErrors.Add(statusLabel.Text);
                 Application.DoEvents();
             }
         }

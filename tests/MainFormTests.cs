@@ -164,9 +164,14 @@ namespace pelraVex.Tests
         public void ExportWritesEveryCpusBlocksInTheChosenFormat(string format, string[] expectedFiles)
         {
             Field<CheckBox>(format).Checked = true;
+            List<bool> exportEnabled = new List<bool>();
+            Field<ToolStripStatusLabel>("statusLabel").TextChanged += (sender, e) => exportEnabled.Add(Field<Button>("btnExport").Enabled);
             Assert.Equal("Success", Export(_projectFile));
             Assert.Equal("Export completed successfully.", this.Status);
             Assert.Equal(expectedFiles, ExportedFiles());
+            Assert.All(expectedFiles, name => Assert.Equal(name.EndsWith(".xml"), File.ReadAllText(Path.Combine(_exportFolder, name)).StartsWith("<")));
+            Assert.DoesNotContain(true, exportEnabled);
+            Assert.True(Field<Button>("btnExport").Enabled);
         }
 
         [Fact]
@@ -175,13 +180,15 @@ namespace pelraVex.Tests
             Assert.Equal("Error", Export(Path.Combine(_folder, "Missing.ap20")));
             Assert.StartsWith("Export failed:", this.Status);
 
-            // A second export into the same folder: each block fails on its own, and the export ends.
+            // A second export into the same folder: each block fails on its own, and the export
+            // reports them all as failed.
             Field<CheckBox>("chkXML").Checked = true;
             Assert.Equal("Success", Export(_projectFile));
             List<string> statuses = new List<string>();
             Field<ToolStripStatusLabel>("statusLabel").TextChanged += (sender, e) => statuses.Add(this.Status);
-            Assert.Equal("Success", Export(_projectFile));
-            Assert.Contains(statuses, status => status.StartsWith("Error exporting block Main:"));
+            Assert.Equal("Error", Export(_projectFile));
+            Assert.StartsWith("Export failed: 7 block(s) could not be exported.", this.Status);
+            Assert.Contains("Error exporting block Main:", this.Status);
             Assert.DoesNotContain(statuses, status => status.StartsWith("Exported block"));
         }
     }

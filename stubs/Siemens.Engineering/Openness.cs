@@ -9,6 +9,7 @@ using Siemens.Engineering.HW;
 using Siemens.Engineering.HW.Features;
 using Siemens.Engineering.SW;
 using Siemens.Engineering.SW.Blocks;
+using Siemens.Engineering.SW.ExternalSources;
 
 namespace Siemens.Engineering
 {
@@ -130,9 +131,32 @@ namespace Siemens.Engineering.SW
         public PlcSoftware(PlcBlockUserGroup blockGroup)
         {
             this.BlockGroup = blockGroup;
+            this.ExternalSourceGroup = new PlcExternalSourceSystemGroup();
         }
 
         public PlcBlockUserGroup BlockGroup { get; private set; }
+
+        public PlcExternalSourceSystemGroup ExternalSourceGroup { get; private set; }
+    }
+}
+
+namespace Siemens.Engineering.SW.ExternalSources
+{
+    public class PlcExternalSourceSystemGroup
+    {
+        /// <summary>
+        /// Writes the blocks' source into one file; an existing file is not overwritten.
+        /// </summary>
+        public void GenerateSource(IEnumerable<PlcBlock> plcBlocks, FileInfo sourceFile)
+        {
+            using (StreamWriter writer = new StreamWriter(new FileStream(sourceFile.FullName, FileMode.CreateNew)))
+            {
+                foreach (PlcBlock block in plcBlocks)
+                {
+                    writer.WriteLine(block.Source);
+                }
+            }
+        }
     }
 }
 
@@ -168,18 +192,18 @@ namespace Siemens.Engineering.SW.Blocks
 
     public class PlcBlock
     {
-        private readonly string _source;
-
         public PlcBlock(XElement element)
         {
             this.Name = (string)element.Attribute("Name");
             this.ProgrammingLanguage = (ProgrammingLanguage)Enum.Parse(typeof(ProgrammingLanguage), (string)element.Attribute("ProgrammingLanguage"));
-            _source = element.Value;
+            this.Source = element.Value;
         }
 
         public string Name { get; private set; }
 
         public ProgrammingLanguage ProgrammingLanguage { get; private set; }
+
+        internal string Source { get; private set; }
 
         /// <summary>
         /// Writes the block's name, language and source as XML; an existing file is not overwritten.
@@ -188,7 +212,7 @@ namespace Siemens.Engineering.SW.Blocks
         {
             using (FileStream stream = new FileStream(path.FullName, FileMode.CreateNew))
             {
-                new XElement("Block", new XAttribute("Name", this.Name), new XAttribute("ProgrammingLanguage", this.ProgrammingLanguage), _source).Save(stream);
+                new XElement("Block", new XAttribute("Name", this.Name), new XAttribute("ProgrammingLanguage", this.ProgrammingLanguage), this.Source).Save(stream);
             }
         }
 
@@ -199,7 +223,7 @@ namespace Siemens.Engineering.SW.Blocks
         {
             using (StreamWriter writer = new StreamWriter(new FileStream(Path.Combine(folder.FullName, name + ".s7dcl"), FileMode.CreateNew)))
             {
-                writer.Write(_source);
+                writer.Write(this.Source);
             }
         }
     }
